@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class SpawnDamageable : Damageable {
+
+	public GameObject spawnee;
+
+	public override void TakeDamage(float damage)
+	{
+		// The base call destroys at the end of the frame and scores, so components are still
+		// readable here.
+		base.TakeDamage(damage);
+		if (hp <= 0)
+		{
+			GameObject obj = Instantiate(spawnee, transform.position, transform.rotation) as GameObject;
+			EnemySpawner spawner = obj.GetComponent<EnemySpawner>();
+			PathMover mover = GetComponent<PathMover>();
+			if (spawner && mover)
+			{
+				// A spawner left by the dead duck continues from the node it was heading to.
+				spawner.targetNodeIndex = mover.GetNodeIndex();
+			}
+		}
+		
+	}
+}
