@@ -68,7 +68,7 @@ namespace UnityEngine {
 
 		/// <summary>
 		/// A player's press on the active button of that name: pointer down, held that long, then the
-		/// click. False when there is no such button.
+		/// click and the frame that shows it. False when there is no such button.
 		/// </summary>
 		public static bool Press(string name, float held = 0) {
 			Button button = Live<Button>().Find(b => b.name == name);
@@ -80,15 +80,18 @@ namespace UnityEngine {
 			}
 			Run(held);
 			button.onClick.Invoke();
+			Frame(FrameSeconds);
 			return true;
 		}
 
+		// Moves the active slider of that name, then runs the frame that shows it.
 		public static bool Slide(string name, float value) {
 			Slider slider = Live<Slider>().Find(s => s.name == name);
 			if (slider == null) {
 				return false;
 			}
 			slider.value = value;
+			Frame(FrameSeconds);
 			return true;
 		}
 	}

@@ -70,5 +70,10 @@ namespace UnityEngine {
 		public static Object FindObjectOfType(Type type) {
 			return EngineHost.Live<Component>().FirstOrDefault(type.IsInstanceOfType);
 		}
+
+		// The components of that type on active objects.
+		public static T[] FindObjectsOfType<T>() where T : Object {
+			return EngineHost.Live<T>().ToArray();
+		}
 	}
 }
