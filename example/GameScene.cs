@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public static class GameScene {
 
-	static GameObject prefabs;
+	public static GameObject prefabs;
 
 	public static void Load() {
 		prefabs = Make("Prefabs", null);
@@ -90,7 +90,7 @@ public static class GameScene {
 
 		// Two levels; the first tile of each is so close to the path that passing ducks touch its turret.
 		GameObject[] turrets = { gun, mortar, freeze };
-		Level("Level0", 30, 2, 50, new[] { 0, 1, 2 }, turrets, tile, new float[] { 10, 0.8f, 25, 10, 35, 25, 45, 10 });
+		Level("Level0", 30, 2, 50, new[] { 0, 1, 2 }, turrets, tile, new float[] { 39.2f, 10, 25, 10, 35, 25, 10, 5 });
 		Level("Level1", 40, 3, 60, new[] { 2, 1 }, turrets, tile, new float[] { 30, 19.2f, 15, -5, 15, 10, 50, 5 });
 
 		// The UI; the dialog's panel comes first, so that bringing it to the front shows.
