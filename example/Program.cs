@@ -47,7 +47,7 @@ public static class Program {
 		}
 	}
 
-	// Texts, sliders and buttons in drawing order, then the camera and the tagged objects.
+	// Texts, sliders and buttons in drawing order, the camera, each duck and turret, and the tagged objects.
 	static void PrintScreen() {
 		var buttons = new List<string>();
 		foreach (var root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null)) {
@@ -55,6 +55,14 @@ public static class Program {
 		}
 		Console.WriteLine("buttons: " + string.Join(", ", buttons));
 		Console.WriteLine("camera: " + Camera.main.transform.position + "  sleepTimeout: " + Screen.sleepTimeout);
+		foreach (var duck in GameObject.FindGameObjectsWithTag("Enemy")) {
+			ShieldCollider shield = duck.GetComponentInChildren<ShieldCollider>();
+			Console.WriteLine(duck.name + " " + duck.transform.position + " hp " + duck.GetComponent<Damageable>().hp
+				+ " speed " + duck.GetComponent<PathMover>().speed + (shield ? " shield " + shield.hp : ""));
+		}
+		foreach (var turret in GameObject.FindGameObjectsWithTag("Turret")) {
+			Console.WriteLine(turret.name + " " + turret.transform.position);
+		}
 		Console.WriteLine(string.Join("  ", new[] { "Enemy", "Turret", "TurretSpot", "Bullet" }.Select(
 			tag => tag + ": " + GameObject.FindGameObjectsWithTag(tag).Length)));
 	}
