@@ -19,20 +19,20 @@ public static class GameScene {
 		GameObject tile = Prefab("Tile", "TurretSpot");
 
 		// Ducks, named as DuckStats expects: a base duck and its HP, Speed and Shield upgrades.
-		GameObject yellow = Duck<Damageable>("EnemyYellow_Upg0", 3, 5, 4, effect).gameObject;
-		GameObject hp1 = Duck<Damageable>("EnemyYellow_Upg1_HP", 6, 8, 4, effect).gameObject;
-		GameObject hp2 = Duck<Damageable>("EnemyYellow_Upg2_HP", 10, 12, 4, effect).gameObject;
-		GameObject speed1 = Duck<Damageable>("EnemyYellow_Upg1_Speed", 3, 8, 6, effect).gameObject;
-		GameObject speed2 = Duck<Damageable>("EnemyYellow_Upg2_Speed", 3, 12, 8, effect).gameObject;
-		GameObject shield1 = Shield(Duck<Damageable>("EnemyYellow_Upg1_Shield", 3, 8, 4, effect).gameObject, 3, 3);
-		GameObject shield2 = Shield(Duck<Damageable>("EnemyYellow_Upg2_Shield", 3, 12, 4, effect).gameObject, 6, 4);
+		GameObject yellow = Duck<Damageable>("EnemyYellow_Upg0", 3, 5, 4, effect);
+		GameObject hp1 = Duck<Damageable>("EnemyYellow_Upg1_HP", 6, 8, 4, effect);
+		GameObject hp2 = Duck<Damageable>("EnemyYellow_Upg2_HP", 10, 12, 4, effect);
+		GameObject speed1 = Duck<Damageable>("EnemyYellow_Upg1_Speed", 3, 8, 6, effect);
+		GameObject speed2 = Duck<Damageable>("EnemyYellow_Upg2_Speed", 3, 12, 8, effect);
+		GameObject shield1 = Shield(Duck<Damageable>("EnemyYellow_Upg1_Shield", 3, 8, 4, effect), 3, 3);
+		GameObject shield2 = Shield(Duck<Damageable>("EnemyYellow_Upg2_Shield", 3, 12, 4, effect), 6, 4);
 		GameObject redSpawner = Prefab("RedSpawner");
 		redSpawner.AddComponent<EnemySpawner>().enemyPrefab = yellow;
 		redSpawner.GetComponent<EnemySpawner>().spawnFreq = 1.5f;
 		redSpawner.AddComponent<DelayedDestroyer>().delay = 3;
-		SpawnDamageable red = Duck<SpawnDamageable>("EnemyRed_Upg0", 4, 8, 3, effect);
-		red.spawnee = redSpawner;
-		GameObject black = Duck<Damageable>("EnemyBlack_Upg0", 5, 10, 3, explosion).gameObject;
+		GameObject red = Duck<SpawnDamageable>("EnemyRed_Upg0", 4, 8, 3, effect);
+		red.GetComponent<SpawnDamageable>().spawnee = redSpawner;
+		GameObject black = Duck<Damageable>("EnemyBlack_Upg0", 5, 10, 3, explosion);
 
 		// Turrets, each upgraded into a better one; the best one's upgrade is out of reach.
 		GameObject bullet = Prefab("Bullet", "Bullet");
@@ -124,8 +124,7 @@ public static class GameScene {
 		activator.spawnControls = new[] {
 			SpawnControl("SpawnYellow", controls, Upgrades(yellow, yellow), Upgrades(yellow, hp1, hp2),
 				Upgrades(yellow, speed1, speed2), Upgrades(yellow, shield1, shield2)),
-			SpawnControl("SpawnRed", controls, Upgrades(red.gameObject), Upgrades(red.gameObject),
-				Upgrades(red.gameObject), Upgrades(red.gameObject)),
+			SpawnControl("SpawnRed", controls, Upgrades(red), Upgrades(red), Upgrades(red), Upgrades(red)),
 			SpawnControl("SpawnBlack", controls, Upgrades(black), Upgrades(black), Upgrades(black), Upgrades(black))
 		};
 		GameObject avatar = Make("Avatar", controls);
@@ -149,7 +148,7 @@ public static class GameScene {
 		return Make(name, prefabs, 0, 0, tag);
 	}
 
-	static T Duck<T>(string name, float hp, int value, float speed, GameObject effect) where T : Damageable, new() {
+	static GameObject Duck<T>(string name, float hp, int value, float speed, GameObject effect) where T : Damageable, new() {
 		GameObject duck = Prefab(name, "Enemy");
 		T damageable = duck.AddComponent<T>();
 		damageable.hp = hp;
@@ -158,7 +157,7 @@ public static class GameScene {
 		duck.AddComponent<PathMover>().speed = speed;
 		duck.AddComponent<Slowable>();
 		duck.AddComponent<Collider>();
-		return damageable;
+		return duck;
 	}
 
 	static GameObject Shield(GameObject duck, int hp, float size) {

@@ -59,8 +59,9 @@ namespace UnityEngine {
 		public T AddComponent<T>() where T : Component, new() {
 			var component = new T { gameObject = this };
 			components.Add(component);
-			if (component is MonoBehaviour && activeInHierarchy) {
-				((MonoBehaviour)(Component)component).Call("OnEnable");
+			MonoBehaviour script = component as MonoBehaviour;
+			if (script != null && activeInHierarchy) {
+				script.Call("OnEnable");
 			}
 			return component;
 		}
