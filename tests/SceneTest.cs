@@ -11,8 +11,10 @@ using Xunit;
 /// </summary>
 public abstract class SceneTest {
 
+	static readonly string prefs = Path.GetTempFileName();
+
 	protected SceneTest() {
-		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "scene-test-prefs.txt");
+		PlayerPrefs.path = prefs;
 		PlayerPrefs.DeleteAll();
 		NewStart();
 	}
