@@ -1,9 +1,9 @@
 using System;
-using Object = UnityEngine.Object;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
 /// <summary>
 /// One short test a job, through the game scene as the example runs it.

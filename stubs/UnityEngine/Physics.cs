@@ -11,8 +11,12 @@ namespace UnityEngine {
 		public float radius = 0.5f;
 		public bool isTrigger;
 
+		internal float worldRadius {
+			get { return radius * transform.localScale.x; }
+		}
+
 		internal bool Touches(Vector3 center, float range) {
-			return Vector3.Distance(transform.position, center) <= range + radius * transform.localScale.x;
+			return Vector3.Distance(transform.position, center) <= range + worldRadius;
 		}
 	}
 
@@ -32,7 +36,7 @@ namespace UnityEngine {
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider a = colliders[i], b = colliders[j];
 					if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger)
-						|| !a.Touches(b.transform.position, b.radius * b.transform.localScale.x)) {
+						|| !a.Touches(b.transform.position, b.worldRadius)) {
 						continue;
 					}
 					now.Add((a, b));
