@@ -6,6 +6,10 @@ public class SpawnDamageable : Damageable {
 
 	public override void TakeDamage(float damage)
 	{
+		if (isDestroyed)
+		{
+			return;
+		}
 		// The base call destroys at the end of the frame and scores, so components are still
 		// readable here.
 		base.TakeDamage(damage);

@@ -99,16 +99,18 @@ public class RuleTests : SceneTest {
 	}
 
 	[Fact]
-	public void AKilledDuckPaysItsValueAndASpawnDamageableLeavesASpawnerWhereItFell() {
+	public void AKilledDuckPaysItsValueOnceAndASpawnDamageableLeavesOneSpawnerWhereItFell() {
 		Load();
 		ClearDucks();
 		GameObject red = Duck("EnemyRed_Upg0", new Vector3(30, 0, 20), 3);
 		EngineHost.Frame(EngineHost.FrameSeconds);
 		GameStats.DefenderScore = -100;
 		red.GetComponent<Damageable>().TakeDamage(10);
+		red.GetComponent<Damageable>().TakeDamage(10);
 		Assert.Equal(-92, GameStats.DefenderScore);
 		EngineHost.Frame(EngineHost.FrameSeconds);
-		Assert.NotNull(GameObject.Find("Effect"));
+		Assert.Single(GameObject.FindObjectsOfType<DelayedDestroyer>(), d => d.name == "Effect");
+		Assert.Single(GameObject.FindObjectsOfType<EnemySpawner>(), s => s.name == "RedSpawner");
 		Assert.Equal(3, GameObject.Find("RedSpawner").GetComponent<EnemySpawner>().targetNodeIndex);
 		EngineHost.Run(0.5f);
 		Assert.True(Tagged("Enemy").Single().transform.position.x > 31);
