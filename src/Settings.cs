@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class Settings : MonoBehaviour {
 
-	public int sleepTimeout = 180;
+	public int sleepTimeout = -1;
 	
 	private void Start () 
 	{
-		// -1 keeps the screen from ever dimming or sleeping.
-		Screen.sleepTimeout = -1;
+		// -1, the default, keeps the screen from ever dimming or sleeping.
+		Screen.sleepTimeout = sleepTimeout;
 	}
 }
