@@ -15,13 +15,17 @@ public class LevelController : MonoBehaviour {
 		}
 
 		levels = GameObject.FindGameObjectsWithTag("Level");
-		// Names sort as strings, so "Level10" comes before "Level2".
 		Array.Sort(levels, CompareObNames);
 		StartNextLevel();
 	}
 
 	int CompareObNames(GameObject x, GameObject y)
 	{
+		// Shorter names first, so a numeric suffix sorts as a number: "Level2" before "Level10".
+		if (x.name.Length != y.name.Length)
+		{
+			return x.name.Length.CompareTo(y.name.Length);
+		}
 		return x.name.CompareTo(y.name);
 	}
 
