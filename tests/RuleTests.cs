@@ -110,8 +110,8 @@ public class RuleTests : SceneTest {
 		Assert.Equal(-92, GameStats.DefenderScore);
 		EngineHost.Frame(EngineHost.FrameSeconds);
 		Assert.Single(GameObject.FindObjectsOfType<DelayedDestroyer>(), d => d.name == "Effect");
-		Assert.Single(GameObject.FindObjectsOfType<EnemySpawner>(), s => s.name == "RedSpawner");
-		Assert.Equal(3, GameObject.Find("RedSpawner").GetComponent<EnemySpawner>().targetNodeIndex);
+		EnemySpawner spawner = Assert.Single(GameObject.FindObjectsOfType<EnemySpawner>(), s => s.name == "RedSpawner");
+		Assert.Equal(3, spawner.targetNodeIndex);
 		EngineHost.Run(0.5f);
 		Assert.True(Tagged("Enemy").Single().transform.position.x > 31);
 	}
