@@ -27,7 +27,7 @@ public class EnemySpawner : MonoBehaviour {
 
 	void DoSpawn(GameObject prefab)
 	{
-		GameObject enemyGo = Instantiate(prefab, transform.position, transform.rotation) as GameObject;
+		GameObject enemyGo = Instantiate(prefab, transform.position, transform.rotation);
 		var pathMover = enemyGo.GetComponent<PathMover>();
 		// Set before the duck's Start runs, so it picks which path child it heads to first.
 		pathMover.SetNodeIndex(targetNodeIndex);

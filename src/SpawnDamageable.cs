@@ -15,7 +15,7 @@ public class SpawnDamageable : Damageable {
 		base.TakeDamage(damage);
 		if (hp <= 0)
 		{
-			GameObject obj = Instantiate(spawnee, transform.position, transform.rotation) as GameObject;
+			GameObject obj = Instantiate(spawnee, transform.position, transform.rotation);
 			EnemySpawner spawner = obj.GetComponent<EnemySpawner>();
 			PathMover mover = GetComponent<PathMover>();
 			if (spawner && mover)

@@ -44,7 +44,7 @@ public class TurretDestroyer : MonoBehaviour {
         }
 
         // tile under the turret
-        GameObject newTile = Instantiate(spawn as GameObject, transform.position, transform.rotation) as GameObject;
+        GameObject newTile = Instantiate(spawn, transform.position, transform.rotation);
         // The new tile is parented to the same map as the turret, so the spawner can find it again
         // among its children.
         newTile.transform.parent = transform.parent;

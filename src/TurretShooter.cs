@@ -140,7 +140,7 @@ public class TurretShooter : MonoBehaviour {
 
 		}
 		// Spawn the bullet, could change to recycle them
-		GameObject bullet = (GameObject)Instantiate(bulletPrefab, bulletSpawnTransform.position, bulletSpawnTransform.rotation);
+		GameObject bullet = Instantiate(bulletPrefab, bulletSpawnTransform.position, bulletSpawnTransform.rotation);
 
 		BulletSingle singleBullet = bullet.GetComponent<BulletSingle>();
 		if (singleBullet) {

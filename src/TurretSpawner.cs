@@ -63,7 +63,7 @@ public class TurretSpawner : MonoBehaviour {
         }
 
         // New turret in instantiated on the tile position
-        GameObject turret = Instantiate(prefab as GameObject, parent.transform.position, parent.transform.rotation) as GameObject;
+        GameObject turret = Instantiate(prefab, parent.transform.position, parent.transform.rotation);
 
         // Grouped on turret map
         turret.transform.parent = gameObject.transform;

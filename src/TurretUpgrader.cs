@@ -43,7 +43,7 @@ public class TurretUpgrader : MonoBehaviour {
         }
 
         // new upgraded prefab
-        GameObject newTurret = Instantiate(spawn as GameObject, transform.position, transform.rotation) as GameObject;
+        GameObject newTurret = Instantiate(spawn, transform.position, transform.rotation);
         // The upgraded turret keeps the old one's parent, so it stays grouped on the turret map.
         newTurret.transform.parent = transform.parent;
 
