@@ -25,15 +25,13 @@ public class DuckStats {
 	/// </summary>
 	void GetName(string n)
 	{
-		var newName = n.Replace("Enemy", string.Empty)
+		name = n.Replace("Enemy", string.Empty)
 			.Replace("_Upg0", string.Empty)
 			.Replace("_Upg1", string.Empty)
 			.Replace("_Upg2", string.Empty)
 			.Replace("_Shield", string.Empty)
 			.Replace("_HP", string.Empty)
 			.Replace("_Speed", string.Empty) + " Duck";
-
-		name = newName;
 	}
 
 	void GetBaseStats(GameObject go)
