@@ -43,8 +43,7 @@ public class TurretShooter : MonoBehaviour {
     }
 
     /// <summary>
-    /// Distances here are plain, not squared, even though the names say Sqr, so they compare
-    /// directly against range.
+    /// Distances here are plain, not squared, so they compare directly against range.
     /// </summary>
     void FindNearestEnemy() {
         // mark all enemies in map
@@ -53,22 +52,22 @@ public class TurretShooter : MonoBehaviour {
         nearestEnemy = null;
 
         // huge number to start with, so any object gets closer to this
-        float nearestDistanceSqr = Mathf.Infinity;
+        float nearestDistance = Mathf.Infinity;
 
         // run through all the enemies
         foreach (GameObject currentEnemy in enemies) {
             // For example, with range 10, an enemy at distance 12 is skipped and one at distance 8
             // can be picked.
-            float distanceSqr = Vector3.Distance(currentEnemy.transform.position, transform.position);
+            float distance = Vector3.Distance(currentEnemy.transform.position, transform.position);
             // if the enemy is too far away, we can forget it, and look at the next one
-            if (distanceSqr > range) {
+            if (distance > range) {
                 continue;
             }
 
             // is this enemy nearer to the turret than previous enemies?
-            if (nearestEnemy == null || distanceSqr < nearestDistanceSqr) {
+            if (nearestEnemy == null || distance < nearestDistance) {
                 nearestEnemy = currentEnemy;
-                nearestDistanceSqr = distanceSqr;
+                nearestDistance = distance;
             }
 
             // idea : if enemies have a priority(HP, Shield, at the end of the way, etc,..), 
