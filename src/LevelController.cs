@@ -36,7 +36,7 @@ public class LevelController : MonoBehaviour {
 		StartNextLevel();
 	}
 
-	public void RestartLevel(bool clearEnemies = false)
+	public void RestartLevel(bool clearTurrets = false)
 	{
 		var dyingEnemies = GameObject.FindGameObjectsWithTag("Enemy");
 
@@ -46,7 +46,7 @@ public class LevelController : MonoBehaviour {
 		}
 		
 		// When true, turrets are also removed, each through DestroyTurret(false).
-		if (clearEnemies)
+		if (clearTurrets)
 		{
 			var turrets = GameObject.FindGameObjectsWithTag("Turret");
 			foreach (var trt in turrets)
