@@ -54,25 +54,24 @@ public class TurretSpawner : MonoBehaviour {
     }
 
     /// <summary>
-    /// The parent here is the tile spot being replaced, not the new turret's parent; the turret is
-    /// parented to this map instead.
+    /// The spot is the tile being replaced; the turret is parented to this map instead.
     /// </summary>
-    public void Spawn(GameObject prefab, GameObject parent) {
+    public void Spawn(GameObject prefab, GameObject spot) {
         if (transform.childCount == 0) { // No valid spots on map
             return;
         }
 
         // New turret in instantiated on the tile position
-        GameObject turret = Instantiate(prefab, parent.transform.position, parent.transform.rotation);
+        GameObject turret = Instantiate(prefab, spot.transform.position, spot.transform.rotation);
 
         // Grouped on turret map
         turret.transform.parent = gameObject.transform;
 
         // Replace with new spawn
-        GameObject.Destroy(parent);
+        GameObject.Destroy(spot);
 
         // tile is now empty, can be reused as turret spot
-        parent.tag = "Untagged";
+        spot.tag = "Untagged";
     }
 
     // First we follow the plan
