@@ -21,12 +21,12 @@ public class TimedSpawner : MonoBehaviour {
 			return;
 		}
 
-		// This is the interval between spawns: 0.5 / 2 gives 0.25 s. spawnValue 0 disables
-		// spawning and avoids dividing by zero.
-		float freq = maxSpawnFreq / spawnValue;
+		// 0.5 / 2 gives 0.25 s between spawns. spawnValue 0 disables spawning and avoids dividing
+		// by zero.
+		float spawnInterval = maxSpawnFreq / spawnValue;
 
 		spawnCoolDown += Time.deltaTime;
-		if (spawnCoolDown > freq)
+		if (spawnCoolDown > spawnInterval)
 		{
 			// Overshoot is dropped. Spawn may still be refused when attacker points are too low.
 			spawnCoolDown = 0;
